@@ -36,8 +36,8 @@ public class FuwenManager : MonoBehaviour
         int BagIndex = 0;
         for (int i = 1; i < 17; i++)
         {
-            int FuwenId = PlayerPrefs.GetInt("bag" + i, 0);
-            if (FuwenId == 0)
+            int BagFuwenId = PlayerPrefs.GetInt("bag" + i, 0);
+            if (BagFuwenId == 0)
             {
                 BagIndex = i;
                 isFull = false;

@@ -78,5 +78,11 @@ public class HeroInfoBtnUpdate : MonoBehaviour {
 	
 	public void Changetext()
 	{
+		if(PlayerManager.inTeam(hero.sort)){
+			text.text = "hero"+hero.id+" Lv"+hero.level+" InTeam";
+		}else{
+			text.text = "hero"+hero.id+" Lv"+hero.level;
+		}
+		text.Commit();
 	}
 }

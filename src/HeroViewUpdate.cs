@@ -24,6 +24,16 @@ public class HeroViewUpdate : MonoBehaviour {
 		
 		HeroAnima = transform.FindChild("Hero").GetComponent<RoleUpdate>();
 		
+		// One info button per owned hero, six to a row, for the team and dismiss buttons.
+		int p = 0;
+		foreach(Hero h in PlayerManager.getHeroList())
+		{
+			GameObject infoBtn = Instantiate(Resources.Load("HeroInfoBtn")) as GameObject;
+			infoBtn.transform.parent = transform;
+			infoBtn.transform.localPosition = new Vector3(-1.21f + 0.5f * (p % 6), -1.2f - 0.3f * (p / 6), -2);
+			infoBtn.GetComponent<HeroInfoBtnUpdate>().init(h);
+			p++;
+		}
 	}
 	
 	// Update is called once per frame

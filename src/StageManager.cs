@@ -114,9 +114,10 @@ public class StageManager : MonoBehaviour {
 		new int[]{1,1,-1,4,4,3,3,2,2,-1,2,2,-1,5,5,4,4,3,3,-1,1,5,4,3,3,3,-1,3,3,4,4,5,2,2}};
 
 	/// <summary>
-	/// Base gold, indexed by stageId directly. getGold scales it by the best hero gold bonus.
+	/// Base gold for every stage of the map, 100 a stage, indexed by stageId directly. getGold scales
+	/// it by the best hero gold bonus.
 	/// </summary>
-	private int[] gold = {100,200,300,400,500,600,700,800,900,1000,1100,1200,1300};
+	private int[] gold = {100,200,300,400,500,600,700,800,900,1000,1100,1200,1300,1400,1500,1600,1700,1800,1900,2000,2100,2200,2300,2400,2500,2600,2700,2800,2900,3000,3100,3200,3300,3400,3500,3600,3700,3800,3900,4000,4100,4200,4300,4400,4500,4600,4700,4800,4900,5000,5100,5200,5300,5400,5500,5600,5700,5800,5900,6000,6100};
 	#endregion
 	private static StageManager mStageManager=new StageManager();
 	#region 关卡信息

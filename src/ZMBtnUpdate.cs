@@ -9,6 +9,7 @@ public class ZMBtnUpdate : MonoBehaviour {
     private RaycastHit hit;
 	// Use this for initialization
 	void Start () {
+        text = transform.FindChild("TextMesh").GetComponent<tk2dTextMesh>();
 	}
 
     /// <summary>
@@ -37,6 +38,8 @@ public class ZMBtnUpdate : MonoBehaviour {
 	}
 
     public void changeText() {
+        text.text = "Hire hero" + heroId;
+        text.Commit();
     }
 
     public void setHero(int heroId) {
