@@ -164,7 +164,7 @@ public static class Scenes
 			GameObject portrait = Box(Sprite("Portrait" + i, frame, 0, 0, -0.1f), 0.3f, 0.3f);
 			setId(portrait.AddComponent<T>(), i);
 			portrait.AddComponent<Btn>();
-			Sprite("teamflag", frame, 0.1f, -0.1f, -0.2f);
+			Sprite("teamflag", frame, 0.1f, -0.1f, -0.2f).GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 0);
 		}
 	}
 	static void Slot(GameObject g, int type, int num)

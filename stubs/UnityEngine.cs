@@ -438,6 +438,8 @@ namespace UnityEngine
 			foreach (GameObject g in live.ToArray()) Kill(g);
 			live.Clear();
 			routines.Clear();
+			doomed.Clear();
+			nextLevel = null;
 			scene = name;
 			Console.WriteLine("[scene " + name + "]");
 			List<GameObject> made = null;
