@@ -175,4 +175,57 @@ public class RuleTests : GameTest
 		Assert.Equal(new[] { 12, 15, 0, 0 }, Skills(5, 3));
 		Assert.Equal(new[] { 12, 15, 1, 24 }, Skills(15, 0));
 	}
+
+	// An empty scene with one hero and one enemy, far apart.
+	static RoleUpdate hero;
+	static EnemyUpdate enemy;
+	static void Arena()
+	{
+		Engine.AddScene("Arena", () => { });
+		Load("Arena");
+		RoleManager.initRoleList();
+		EnemyManager.initEnemyList();
+		hero = ((GameObject)Object.Instantiate(Resources.Load("Hero"), new Vector3(-1, 0.5f, 0), Quaternion.identity)).GetComponent<RoleUpdate>();
+		hero.init(new Hero(4, 0));
+		hero.parryPro = 0;
+		enemy = ((GameObject)Object.Instantiate(Resources.Load("Enemy"), new Vector3(1, 0.5f, 0), Quaternion.identity)).GetComponent<EnemyUpdate>();
+		enemy.init(new Enemy(1, 1));
+		enemy.parryPro = 0;
+		Frames(1);
+	}
+	static T Spawn<T>(string prefab, float x) where T : Component
+	{
+		return ((GameObject)Object.Instantiate(Resources.Load(prefab), new Vector3(x, 0.5f, 0), Quaternion.identity)).GetComponent<T>();
+	}
+
+	[Fact]
+	public void ArrowHitsItsTargetOnceOrGoesWithIt()
+	{
+		Arena();
+		Spawn<arrowUpdate>("Arrow", -1).init(100, hero.gameObject, enemy.transform);
+		RunUntil(() => Count("Arrow(Clone)") == 0, 120);
+		Assert.Equal(13.5f, enemy.hp, 3);
+		Spawn<arrowUpdate>("Arrow", -1).init(100, hero.gameObject, enemy.transform);
+		Object.Destroy(enemy.gameObject);
+		Frames(2);
+		Assert.Equal(0, Count("Arrow(Clone)"));
+	}
+
+	[Fact]
+	public void MovingEffectsFreezeKnockAndBlowUpWhatTheyReach()
+	{
+		Arena();
+		Spawn<TriIceUpdate>("TriIceEffect", 0.5f).isRight = true;
+		RunUntil(() => Count("TriIceEffect(Clone)") == 0, 120);
+		Assert.True(enemy.isFreeze);
+		Spawn<LightningUpdate>("TriLightning", -0.5f).isRight = false;
+		RunUntil(() => Count("TriLightning(Clone)") == 0, 120);
+		Assert.Equal(97.075f, Field<float>(hero, "hp"), 3);
+		Assert.True(Field<bool>(hero, "isKnockFly"));
+		Frames(60);
+		Spawn<BombUpdate>("Bomb", 0).ThrowBomb(hero.transform.position);
+		RunUntil(() => Count("Bomb(Clone)") == 0, 120);
+		Assert.Equal(1, Count("Boom(Clone)"));
+		Assert.Equal(94.15f, Field<float>(hero, "hp"), 3);
+	}
 }
