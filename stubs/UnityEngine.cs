@@ -199,7 +199,6 @@ namespace UnityEngine
 		public bool activeSelf = true;
 		public Transform transform { get; private set; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
