@@ -23,24 +23,15 @@ public static class Scenes
 		g.transform.localPosition = new Vector3(x, y, z);
 		return g;
 	}
-	static GameObject Sprite(string name, GameObject parent, float x, float y, float z)
+	static GameObject Part<T>(string name, GameObject parent, float x, float y, float z) where T : Component, new()
 	{
 		GameObject g = Obj(name, parent, x, y, z);
-		g.AddComponent<tk2dSprite>();
+		g.AddComponent<T>();
 		return g;
 	}
-	static GameObject Text(string name, GameObject parent, float x, float y, float z)
-	{
-		GameObject g = Obj(name, parent, x, y, z);
-		g.AddComponent<tk2dTextMesh>();
-		return g;
-	}
-	static GameObject Label(string name, GameObject parent, float x, float y, float z)
-	{
-		GameObject g = Obj(name, parent, x, y, z);
-		g.AddComponent<GUIText>();
-		return g;
-	}
+	static GameObject Sprite(string name, GameObject parent, float x, float y, float z) { return Part<tk2dSprite>(name, parent, x, y, z); }
+	static GameObject Text(string name, GameObject parent, float x, float y, float z) { return Part<tk2dTextMesh>(name, parent, x, y, z); }
+	static GameObject Label(string name, GameObject parent, float x, float y, float z) { return Part<GUIText>(name, parent, x, y, z); }
 	static GameObject Box(GameObject g, float w, float h)
 	{
 		g.AddComponent<BoxCollider>().size = new Vector3(w, h, 0);
