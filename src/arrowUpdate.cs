@@ -30,7 +30,6 @@ public class arrowUpdate : MonoBehaviour {
 			}else{
 				target.GetComponent<RoleUpdate>().getHurt(hurt, shooter);
 			}
-			target = null;
 			Destroy(gameObject);
 		}
 	}
