@@ -21,10 +21,11 @@ public class ExitTeamBtnUpdate : MonoBehaviour
         changeText();
 
         HeroInfoBtnUpdate[] updatelist = this.transform.parent.GetComponentsInChildren<HeroInfoBtnUpdate>();
+        // The sort is kept first: the removed hero's button selects another hero, which changes hero.
+        int sort = hero.sort;
         foreach (HeroInfoBtnUpdate hib in updatelist)
         {
-            // hero.sort is the team index each info button uses to find the hero to remove.
-            hib.RemoveHero(hero.sort);
+            hib.RemoveHero(sort);
         }
 
 

@@ -69,9 +69,8 @@ public class FuwenItemUpdate : MonoBehaviour
         {
             if (num - 1 >= 0 && num - 1 < ShopViewUpdate.ShopItemIdList.Count) //安全判断
             {
-                // Saving a shop slot removes the item from the shop list, which shifts every later
-                // slot down by one.
-                ShopViewUpdate.ShopItemIdList.RemoveAt(num - 1);
+                // A bought slot keeps its place in the shop list as 0, so the other slots keep their runes.
+                ShopViewUpdate.ShopItemIdList[num - 1] = fuwenId;
             }
         }
         PlayerPrefs.Save();

@@ -25,8 +25,8 @@ public class MapUpdate : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		// Each map page holds ten stages, e.g. progress 23 starts on page 2.
-		mapSort = PlayerManager.getProcess() / 10;
+		// Each map page holds ten stages, e.g. progress 23 starts on page 2; progress 60 stays on the last.
+		mapSort = Mathf.Min(PlayerManager.getProcess() / 10, mapPos.Length - 1);
 		
 		Resources.Load("HeroView");
 					

@@ -9,9 +9,8 @@ public class SelectUpdate : MonoBehaviour {
     }
     void Start()
     {
-        int _Process = PlayerManager.getProcess() + 1;
-        // Progress 3 gives "Point4"; if no such object exists, obj is null and the next line
-        // throws.
+        int _Process = Mathf.Min(PlayerManager.getProcess() + 1, 60);
+        // Progress 3 gives "Point4"; after the last stage, 60, the ring stays on "Point60".
         GameObject obj=GameObject.Find("Point" + _Process);
         transform.localPosition = obj.transform.localPosition + new Vector3(0, 0, -0.01f);
         obj.GetComponent<MapPointUpdate>().SelectTrue();
@@ -50,7 +49,7 @@ public class SelectUpdate : MonoBehaviour {
     bool scaleup;
     public void isScaleUp(bool _value)
     {
-        scaleup = false;
+        scaleup = _value;
     }
 
     public void setPos(Vector3 pos)

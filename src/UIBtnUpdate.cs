@@ -76,6 +76,8 @@ public class UIBtnUpdate : MonoBehaviour {
 	}
 	
 	void retry(){
+		// The pause view left timeScale at 0.
+		Time.timeScale = 1;
 		Application.LoadLevel("LoadingScene");
 	}
 	

@@ -129,9 +129,9 @@ public class ZMViewUpdate_new:MonoBehaviour {
     }
     
     public void CheckHeroList() {
-        // With nobody left to hire, the hero and level objects are removed and the join button
-        // stops taking hits. The gold label is updated either way.
-        if (ZMHeroList.Count == 0) {
+        // With nobody left to hire, the hero and level objects are removed, once, and the join
+        // button stops taking hits. The gold label is updated either way.
+        if (ZMHeroList.Count == 0 && HeroAnima != null) {
             Destroy(transform.FindChild("hero").gameObject);
             Destroy(transform.FindChild("Level").gameObject);
             Msg.text = "No One In Here";

@@ -102,6 +102,11 @@ namespace UnityEngine
 		public static void Log(object message) { Console.WriteLine(message); }
 	}
 
+	public static class Mathf
+	{
+		public static int Min(int a, int b) { return Math.Min(a, b); }
+	}
+
 	public static class Random
 	{
 		static System.Random rng = new System.Random();

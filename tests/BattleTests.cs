@@ -10,6 +10,7 @@ public class BattleTests : GameTest
 	static void Fight(int stageId)
 	{
 		StageManager.getInstance().setStageId(stageId);
+		LoadingUpdate.loadTo = 1;
 		Load("FightScene");
 		Frames(1);
 	}
@@ -80,6 +81,12 @@ public class BattleTests : GameTest
 		Assert.False(CameraUpdate.pause);
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(0, Count("PauseView(Clone)"));
+		Run("send BtnPause PauseGame");
+		Run("tap PauseView(Clone)/BtnRetry");
+		RunUntil(() => Engine.scene == "FightScene", 5);
+		Frames(1);
+		Assert.False(CameraUpdate.pause);
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]

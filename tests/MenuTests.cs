@@ -51,6 +51,10 @@ public class MenuTests : GameTest
 		Assert.False(ui.FindChild("UI_BtnR").gameObject.activeSelf);
 		Run("key Escape");
 		Assert.Equal("WelcomeScene", Engine.scene);
+		PlayerManager.SaveProcess(60);
+		Load("MenuScene");
+		Assert.Equal(5, MapUpdate.mapSort);
+		Assert.Equal(Find("UI/Map/Point60").transform.position.x, Find("UI/Map/Select").transform.position.x);
 	}
 
 	[Fact]
@@ -66,6 +70,8 @@ public class MenuTests : GameTest
 		Frames(30);
 		Assert.Equal("MenuScene", Engine.scene);
 		Run("tap UI/Map/Point2");
+		Frames(5);
+		Assert.True(Find("UI/Map/Select").transform.localScale.x > 1);
 		RunUntil(() => Engine.scene == "FightScene", 60);
 		Assert.Equal(2, StageManager.getInstance().getStageId());
 	}

@@ -59,8 +59,9 @@ public class RuleTests : GameTest
 		ShopViewUpdate.ShopItemIdList.AddRange(new[] { 11, 12, 13 });
 		shop.refresh();
 		Assert.Equal(12, shop.fuwenId);
+		shop.fuwenId = 0;
 		shop.save();
-		Assert.Equal(new[] { 11, 13 }, ShopViewUpdate.ShopItemIdList);
+		Assert.Equal(new[] { 11, 0, 13 }, ShopViewUpdate.ShopItemIdList);
 	}
 
 	[Fact]

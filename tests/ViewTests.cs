@@ -62,11 +62,15 @@ public class ViewTests : GameTest
 		Assert.True(PlayerManager.inTeam(dennis.sort));
 		Assert.Equal("ExitTeam", Text("HeroView(Clone)/TeamBtn/TextMesh"));
 		Assert.Equal("hero6 Lv0 InTeam", InfoText(2));
+		Run("tap HeroInfoBtn(Clone)#1");
 		Run("tap HeroView(Clone)/ExitTeamBtn");
-		Assert.Null(PlayerManager.getHero(dennis.sort));
-		Assert.False(PlayerManager.inTeam(dennis.sort));
-		Assert.Equal(-1, PlayerPrefs.GetInt("heroExp" + dennis.sort));
+		Assert.Null(PlayerManager.getHero(0));
+		Assert.False(PlayerManager.inTeam(0));
+		Assert.Equal(-1, PlayerPrefs.GetInt("heroExp0"));
 		Assert.Equal(1, Count("HeroInfoBtn(Clone)"));
+		Assert.Equal("hero6 Lv0 InTeam", InfoText(1));
+		Run("tap HeroView(Clone)/TeamBtn");
+		Assert.False(PlayerManager.inTeam(0));
 	}
 
 	static string InfoText(int n)
@@ -108,6 +112,9 @@ public class ViewTests : GameTest
 		Run("send UI/BtnFunc openZMView");
 		Assert.Equal("No One In Here", Text("ZMView_new(Clone)/Msg"));
 		Assert.False(Find("ZMView_new(Clone)/UI_BtnJoin").GetComponent<Collider>().enabled);
+		Run("tap ZMView_new(Clone)/BtnClose");
+		Frames(3);
+		Assert.Equal(0, Count("ZMView_new(Clone)"));
 	}
 
 	[Fact]
@@ -171,11 +178,19 @@ public class ViewTests : GameTest
 		Assert.Equal(1000 - price, PlayerManager.getGold());
 		Assert.Equal(stock[0], PlayerPrefs.GetInt("bag1"));
 		Assert.Equal("GOLD:" + (1000 - price), Text("ShopView(Clone)/Gold"));
+		Run("drag ShopView(Clone)/Shop2 -> ShopView(Clone)/Bag2");
+		Assert.Equal(stock[1], PlayerPrefs.GetInt("bag2"));
+		Run("tap ShopView(Clone)/BtnClose");
+		Frames(3);
+		Run("tap UI/BtnShop");
+		Assert.Equal(new[] { 0, 0 }.Concat(stock.Skip(2)), ShopViewUpdate.ShopItemIdList);
+		Assert.Equal("Null", Sprite("ShopView(Clone)/Shop2"));
+		int gold = PlayerManager.getGold();
 		Run("drag ShopView(Clone)/Bag1 -> ShopView(Clone)/Shop2");
-		Assert.Equal(1000 - price + price / 2, PlayerManager.getGold());
+		Assert.Equal(gold + price / 2, PlayerManager.getGold());
 		Assert.Equal(0, PlayerPrefs.GetInt("bag1"));
 		PlayerManager.AddGold(-PlayerManager.getGold());
-		Run("drag ShopView(Clone)/Shop2 -> ShopView(Clone)/Bag3");
+		Run("drag ShopView(Clone)/Shop3 -> ShopView(Clone)/Bag3");
 		Assert.Equal("YOU NEED MORE MONEY!", LastMsg());
 		Assert.Equal(0, PlayerPrefs.GetInt("bag3"));
 	}
