@@ -9,8 +9,12 @@ public class ZMBtnUpdate : MonoBehaviour {
     private RaycastHit hit;
 	// Use this for initialization
 	void Start () {
-        text = transform.FindChild("TextMesh").GetComponent<tk2dTextMesh>();
 	}
+
+    // In Awake, as the view's Start hands this button its first hero before this Start runs.
+    void Awake() {
+        text = transform.FindChild("TextMesh").GetComponent<tk2dTextMesh>();
+    }
 
     /// <summary>
     /// Adds the hero at level 0, then rebuilds the parent view's button list.

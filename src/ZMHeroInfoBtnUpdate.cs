@@ -10,6 +10,8 @@ public class ZMHeroInfoBtnUpdate : MonoBehaviour {
     // Use this for initialization
     void Start() {
         text = transform.FindChild("TextMesh").GetComponent<tk2dTextMesh>();
+        text.text = "hero" + heroId;
+        text.Commit();
         // Expects a sibling named "ZMBtn".
         zmBtn = transform.parent.FindChild("ZMBtn").GetComponent<ZMBtnUpdate>();
     }

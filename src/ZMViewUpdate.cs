@@ -38,6 +38,7 @@ public class ZMViewUpdate:MonoBehaviour {
 				// The first hero not yet owned is shown by default.
 				if(isFirst){
 					setHeroInfo(i);
+					transform.FindChild("ZMBtn").GetComponent<ZMBtnUpdate>().setHero(i);
 					isFirst=false;
 				}
 				// Five buttons per row, 0.6 apart. For p = 7, x = -1.21 + 0.6 * 2 = -0.01 on the
@@ -83,6 +84,8 @@ public class ZMViewUpdate:MonoBehaviour {
         Name.Commit();
 		Level.text="Level:"+0;
         Level.Commit();
+		Msg.text=Hero.getMsg(heroId);
+		Msg.Commit();
 		HeroAnima.anima_id=heroId;
 	}
 	

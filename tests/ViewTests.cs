@@ -122,7 +122,10 @@ public class ViewTests : GameTest
 	{
 		Load("MenuScene");
 		Run("tap UI/BtnZM");
+		Frames(1);
 		Assert.Equal(9, Count("ZMInfoBtn(Clone)"));
+		Assert.Equal("hero1", Text("ZMInfoBtn(Clone)/TextMesh#2"));
+		Assert.Equal(Hero.getMsg(0), Text("ZMView(Clone)/Msg"));
 		Run("tap ZMInfoBtn(Clone)#2");
 		Assert.Equal("Hire hero1", Text("ZMView(Clone)/ZMBtn/TextMesh"));
 		Assert.Equal("Name:hero1", Text("ZMView(Clone)/Name"));
@@ -131,6 +134,9 @@ public class ViewTests : GameTest
 		Assert.Equal(1, hired.id);
 		Assert.Equal(0, hired.level);
 		Assert.Equal(8, Count("ZMInfoBtn(Clone)"));
+		Assert.Equal("Hire hero0", Text("ZMView(Clone)/ZMBtn/TextMesh"));
+		Run("tap ZMView(Clone)/ZMBtn");
+		Assert.Equal(new[] { 4, 1, 0 }, PlayerManager.getHeroList().Select(h => h.id));
 	}
 
 	[Fact]
