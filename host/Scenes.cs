@@ -186,7 +186,12 @@ public static class Scenes
 	{
 		Prefab("Hero", g => Box(HeroBody(g), 0.2f, 0.3f));
 		Prefab("Enemy", EnemyBody);
-		Prefab("BuuMini", g => { EnemyBody(g); g.GetComponent<EnemyUpdate>().anima_id = 6; });
+		Prefab("BuuMini", g =>
+		{
+			EnemyBody(g);
+			g.GetComponent<EnemyUpdate>().anima_id = 6;
+			g.GetComponent<EnemyUpdate>().attack_type = 1;
+		});
 		Prefab("SkillBtn", g =>
 		{
 			Box(g, 0.25f, 0.25f).tag = "SkillBtn";
@@ -197,8 +202,9 @@ public static class Scenes
 		Prefab("Msg", g => { g.AddComponent<tk2dTextMesh>(); g.AddComponent<MsgUpdate>(); });
 		Prefab("TouchIcon", g => g.AddComponent<tk2dSprite>());
 		Prefab("Arrow", g => g.AddComponent<arrowUpdate>());
-		Prefab("IceArrow", g => g.AddComponent<MoveThis>());
-		Prefab("LightningBall", g => g.AddComponent<MoveThis>());
+		Prefab("IceArrow", g => g.AddComponent<TriIceUpdate>());
+		Prefab("LightningBall", g => g.AddComponent<LightningBallUpdate>());
+		Prefab("BlackHole", g => g.AddComponent<BlackHoleUpdate>());
 		Prefab("TriIceEffect", g => g.AddComponent<TriIceUpdate>());
 		Prefab("TriLightning", g => g.AddComponent<LightningUpdate>());
 		Prefab("Bomb", g => g.AddComponent<BombUpdate>());

@@ -229,4 +229,16 @@ public class RuleTests : GameTest
 		Assert.Equal(1, Count("Boom(Clone)"));
 		Assert.Equal(94.15f, Field<float>(hero, "hp"), 3);
 	}
+
+	[Fact]
+	public void HeroEffectsHurtTheEnemiesTheyPassAndPullThoseNear()
+	{
+		Arena();
+		Spawn<LightningBallUpdate>("LightningBall", 0.5f).isRight = true;
+		RunUntil(() => Count("LightningBall(Clone)") == 0, 120);
+		Assert.Equal(12, enemy.hp, 3);
+		Spawn<BlackHoleUpdate>("BlackHole", 1.5f);
+		RunUntil(() => Count("BlackHole(Clone)") == 0, 200);
+		Assert.True(enemy.transform.position.x > 1.2f);
+	}
 }
