@@ -37,7 +37,6 @@ namespace UnityEngine
 			if (m <= maxDistanceDelta || m == 0) return target;
 			return current + d * (maxDistanceDelta / m);
 		}
-		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##}, {2:0.##})", x, y, z); }
 	}
 
 	public struct Quaternion
@@ -66,8 +65,8 @@ namespace UnityEngine
 		public Vector3 point;
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public enum KeyCode { None, Escape }
+	public enum TouchPhase { Began, Moved, Ended }
+	public enum KeyCode { Escape }
 
 	public struct Touch
 	{
@@ -265,7 +264,7 @@ namespace UnityEngine
 		public Transform transform { get { return gameObject.transform; } }
 		public Collider collider { get { return gameObject.collider; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+		public string tag { get { return gameObject.tag; } }
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return gameObject.GetComponentsInChildren<T>(); }
 		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
