@@ -91,6 +91,8 @@ public class BtnFuction : MonoBehaviour {
 		//如果暂停的话要重置暂停状态
 		if (CameraUpdate.pause) {
 			CameraUpdate.pause = false;
+			// TempDestroy's WaitForSeconds stalls while timeScale is 0.
+			Time.timeScale = 1;
 		}
 		StartCoroutine(TempDestroy());
 	}

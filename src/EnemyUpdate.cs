@@ -143,6 +143,11 @@ public class EnemyUpdate : MonoBehaviour {
 				}else {
 					hp_frame.localScale=new Vector3(1f,1,1);
 				}
+				if (show_hp_time>0){
+					show_hp_time--;
+				}else {
+					showHp=false;
+				}
 		}else {
 			hpFrameSprite.color=new Color(1, 1, 1 ,0f);
 			hpValueSprite.color=new Color(1,1,1,0f);
@@ -229,19 +234,19 @@ public class EnemyUpdate : MonoBehaviour {
 			}
 		}
 		
-		// A healer retargets every frame to the tagged enemy with the lowest hp fraction, which
-		// can be itself. It heals only when that target is below hp_max.
+		// A healer retargets every frame to the living tagged enemy with the lowest hp fraction,
+		// which can be itself. It heals only when that target is below hp_max.
 		if (attack_type==0){
 			GameObject[] array=GameObject.FindGameObjectsWithTag("Enemy");
 				if (array.Length>0){
 					TObj = array[0];
 					foreach (GameObject person in array){
 						EnemyUpdate em=person.GetComponent<EnemyUpdate>();
-						if (em==null){
+						if (em==null||em.isDead){
 							continue;
 						}
 						EnemyUpdate TObj_update=TObj.GetComponent<EnemyUpdate>();
-						if ((TObj_update.hp/TObj_update.hp_max)>(em.hp/em.hp_max)){
+						if (TObj_update.isDead||(TObj_update.hp/TObj_update.hp_max)>(em.hp/em.hp_max)){
 							TObj=person;
 						}
 					}
@@ -272,7 +277,7 @@ public class EnemyUpdate : MonoBehaviour {
 				}
 				transform.localScale=new Vector3(-1,1,1);
 			}
-			if (attack_type!=0&&attack_type!=2&&!animation.IsPlaying(name[anima_id]+"_attack")&&Vector3.Distance(transform.position,TObj_Point)>DISTENCE){
+			if (attack_type!=0&&attack_type!=2&&!animation.IsPlaying(name[anima_id]+"_attack1")&&Vector3.Distance(transform.position,TObj_Point)>DISTENCE){
 				moveTo(TObj_Point);
 			}else {
 			if (attack_type==1){
@@ -448,11 +453,8 @@ public class EnemyUpdate : MonoBehaviour {
 			hurtTime=30;
 			
 				if (TObj==null){
-				
-					return;
-				}
-			
-				if (TObj.transform.position.x<transform.position.x){
+					// No side for the hit light, but the death check below still runs.
+				}else if (TObj.transform.position.x<transform.position.x){
 				
 					Instantiate(Resources.Load("AttackLightL"),transform.position+new Vector3(Random.Range(0.0f,0.1f),Random.Range(0.0f,0.1f),0),Quaternion.identity);
 				}else {
@@ -697,9 +699,9 @@ public class EnemyUpdate : MonoBehaviour {
 		//蓝帽哥
 		else if (CurrSkillId==4){
 			if (SkillStage==0){
-				// The integer Random.Range excludes its upper bound, so the last role in the list
-				// is never chosen.
-				TObj=RoleManager.getRoleList()[Random.Range(0,RoleManager.getRoleList().Count-1)];
+				// The integer Random.Range excludes its upper bound, so any role in the list can be
+				// chosen.
+				TObj=RoleManager.getRoleList()[Random.Range(0,RoleManager.getRoleList().Count)];
 				if (TObj.transform.position.x<transform.position.x){
 					transform.localScale=new Vector3(-1,1,1);
 				}else {

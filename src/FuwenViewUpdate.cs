@@ -178,6 +178,10 @@ public class FuwenViewUpdate : MonoBehaviour {
 							}
 							Destroy(touchIcon);
 						}
+					}else{
+						// Released over nothing: the rune returns to its source.
+						OItem.GetComponent<tk2dSprite>().SetSprite(touchIcon.GetComponent<tk2dSprite>().CurrentSprite.name);
+						Destroy(touchIcon);
 					}
 				}
 			}

@@ -13,9 +13,10 @@ public class HeroViewUpdate : MonoBehaviour {
 	private Hero hero;
 	
 	// Use this for initialization
-	void Start () 
+	void Awake () 
 	{	
-		// Loads the save before any portrait button asks for heroes through setHeroInfo.
+		// Awake, so the save is loaded and the parts are found before any portrait button's Start
+		// asks for heroes through setHeroInfo.
 		PlayerManager.LoadPlayerSave();
 		
 		Level = transform.FindChild("Level").GetComponent<tk2dTextMesh>();

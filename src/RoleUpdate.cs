@@ -78,8 +78,11 @@ public class RoleUpdate : MonoBehaviour {
 		tpoint = transform.FindChild("tpoint").GetComponent<tk2dSprite>();
 		ring = transform.FindChild("Ring").GetComponent<tk2dSprite>();
 		TObj = null;
-		hp = 100;
-		hp_max = 100;
+		// A fighter made from a hero took its hp in init, which runs before Start; others start at 100.
+		if (hero == null) {
+			hp = 100;
+			hp_max = 100;
+		}
 		hp_frame = transform.FindChild ("hp");
 		hpFrameSprite =hp_frame.GetComponent<tk2dSprite>();
 		hp_value = hp_frame.FindChild ("value");
@@ -799,6 +802,7 @@ public class RoleUpdate : MonoBehaviour {
 		parryPro = hero.parryPro;
 		knockPro = hero.knockPro;
 		hp  =hero.hp+hero.FHp;
+		hp_max = (int)hp;
 		level = hero.level;
 		speed = speed+hero.FSpeed;
 		for(int i=0;i<4;i++){
@@ -988,7 +992,7 @@ public class RoleUpdate : MonoBehaviour {
 					GameObject go;
 					if(isRight){
 						go = Instantiate (Resources.Load ("ExGalibang"), transform.position + new Vector3(0.2299802f,0,0), Quaternion.identity) as GameObject;
-						go.transform.rotation = new Quaternion (0, 0, 0, 0);
+						go.transform.rotation = Quaternion.identity;
 					}else{
 						go = Instantiate (Resources.Load ("ExGalibang"), transform.position + new Vector3(-0.2299802f,0,0), Quaternion.identity) as GameObject;
 						go.transform.rotation = new Quaternion (0, 1, 0, 0);
@@ -1050,8 +1054,8 @@ public class RoleUpdate : MonoBehaviour {
 			}
 			showSkillTime = 31;
 		} else if (ActionSkillId == 20) {
-			SoundManager.getInstange().PlaySkill(20);
 			if (actionSkillStage == 0) {
+				SoundManager.getInstange().PlaySkill(20);
 				animation.Play ("dennis_skill20start");
 				
 				actionSkillStage++;
@@ -1096,7 +1100,7 @@ public class RoleUpdate : MonoBehaviour {
 				}else{
 					actionSkillStage++;
 				}
-			} else if (actionSkillStage == 2 && !animation.IsPlaying("davis_skill12ing")) {
+			} else if (actionSkillStage == 2 && !animation.IsPlaying("woody_skill17ing")) {
 				isActionSkill = false;
 				actionSkillStage = 0;
 				actionSkillTime = 0;

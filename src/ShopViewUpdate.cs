@@ -282,6 +282,10 @@ public class ShopViewUpdate : MonoBehaviour {
 								return;
 							}
 						}
+					}else{
+						// Released over nothing: the item returns to its source.
+						OItem.GetComponent<tk2dSprite>().SetSprite(touchIcon.GetComponent<tk2dSprite>().CurrentSprite.name);
+						Destroy(touchIcon);
 					}
 				}
 				

@@ -22,8 +22,11 @@ public class SoundManager : MonoBehaviour {
 	}
 	//判断AudioSource是否存在播放状态
 	public bool isPlaying () {
-		//判断当前游戏对象及其子对象中是否有正在播放的音效
-		foreach (AudioSource temp in this.transform.GetComponentsInChildren<AudioSource>()) {
+		//判断Player对象中是否有正在播放的音效
+		if (Player == null) {
+			return false;
+		}
+		foreach (AudioSource temp in Player.GetComponentsInChildren<AudioSource>()) {
 			if(temp.isPlaying){
 				return true;
 			}
@@ -127,7 +130,8 @@ public class SoundManager : MonoBehaviour {
 		this.Play ("soundmapmove");
 	}
 	private AudioSource Play (string SoundName,bool isLoop=false) {
-		if(GameObject.Find("Player")==null){
+		Player = GameObject.Find("Player");
+		if(Player==null){
 			Player = new GameObject("Player");
 			if(GameObject.Find("Main Camera")!=null){
 				Player.transform.parent = GameObject.Find("Main Camera").transform;

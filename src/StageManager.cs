@@ -158,6 +158,9 @@ public class StageManager : MonoBehaviour {
 		// is 0.
 		float max=0;
 		foreach (GameObject temp in RoleManager.getRoleList()) {
+			if (temp == null) {
+				continue;
+			}
 			float maxGold=temp.GetComponent<RoleUpdate>().hero.FGold;
 			if(maxGold>max){
 				max=maxGold;
@@ -187,9 +190,9 @@ public class StageManager : MonoBehaviour {
 			int sort = rolePre.GetComponent<RoleUpdate>().sort;
 			float exp = rolePre.GetComponent<RoleUpdate>().hero.FExp;
 			// The share uses integer division, so 50 over 2 heroes is 25. With 100 saved and FExp
-			// 0.2 the result is (int)(1.2 * 125) = 150. The bonus multiplies the stored total as
-			// well as the share. The divisor counts every list entry, skipped nulls included.
-			PlayerPrefs.SetInt ("heroExp"+sort,(int)((1+exp)*(PlayerPrefs.GetInt("heroExp"+sort)+getStageExp()/RoleManager.getRoleList().Count)));
+			// 0.2 the result is 100 + (int)(1.2 * 25) = 130. The bonus raises only the share. The
+			// divisor counts every list entry, skipped nulls included.
+			PlayerPrefs.SetInt ("heroExp"+sort,PlayerPrefs.GetInt("heroExp"+sort)+(int)((1+exp)*(getStageExp()/RoleManager.getRoleList().Count)));
 		}
 		//增加关卡金币
 		PlayerManager.AddGold (getGold ());  

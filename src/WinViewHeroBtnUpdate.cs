@@ -19,9 +19,9 @@ public class WinViewHeroBtnUpdate : MonoBehaviour {
 	public bool isDestroy = false;
 	
 	/// <summary>
-	/// Static and never reset here, so the count carries over across wins.
+	/// Static; WinViewUpdate.Start resets it with the step for each win.
 	/// </summary>
-	static int FinishCount = 0;
+	public static int FinishCount = 0;
 	
 	private int DestroyTime = 30;
 	

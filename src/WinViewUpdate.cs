@@ -44,6 +44,7 @@ public class WinViewUpdate : MonoBehaviour {
 		SoundManager.getInstange().PlayStageWin();
 		
 		step = 0;
+		WinViewHeroBtnUpdate.FinishCount = 0;
 		
 		HeroBtnList.Clear();
 		

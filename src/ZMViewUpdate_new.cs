@@ -15,16 +15,17 @@ public class ZMViewUpdate_new:MonoBehaviour {
 	void Awake()
 	{
 		initZMHeroList ();
-    }
-	
-
-    void Start() {
-		
+		// Found here, before any frame's Start calls setHeroInfo.
 		Level = transform.FindChild("Level").GetComponent<tk2dTextMesh>();
 		Msg = transform.FindChild("Msg").GetComponent<GUIText>();
 		Price = transform.FindChild("Price").GetComponent<tk2dTextMesh>();
 		gold = transform.FindChild("Gold").GetComponent<tk2dTextMesh>();
 		HeroAnima = transform.FindChild("hero").GetComponent<RoleUpdate>();
+    }
+	
+
+    void Start() {
+		
         // Start runs after Awake, so the list is already built when it is checked here.
         CheckHeroList();
     }

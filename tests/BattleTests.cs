@@ -28,10 +28,15 @@ public class BattleTests : GameTest
 		PlayerPrefs.SetInt("Fuwen9type", 0);
 		PlayerPrefs.SetFloat("Fuwen9value", 5);
 		PlayerPrefs.SetInt("hero0fuwen1", 9);
+		PlayerPrefs.SetInt("Fuwen8type", 2);
+		PlayerPrefs.SetFloat("Fuwen8value", 7);
+		PlayerPrefs.SetInt("hero0fuwen2", 8);
 		Hire(1, true);
 		Fight(3);
 		Assert.Equal(2, RoleManager.getRoleList().Count);
 		Assert.Equal(105, Role().attackValue);
+		Assert.Equal(107, Field<float>(Role(), "hp"));
+		Assert.Equal(107, Field<int>(Role(), "hp_max"));
 		Assert.Equal(new[] { 1, 2, 2, 1 }, EnemyManager.EnemyList.Select(e => e.GetComponent<EnemyUpdate>().anima_id));
 		KillEnemies();
 		RunUntil(() => EnemyManager.EnemyList.Count == 5, 200);
@@ -96,6 +101,8 @@ public class BattleTests : GameTest
 		Frames(10);
 		Assert.True(CameraUpdate.pause);
 		Assert.Empty(EnemyManager.EnemyList);
+		Run("send BtnPause PauseGame");
+		Run("send BtnPause PauseGame");
 		Run("tap HelpView(Clone)/BtnClose");
 		Frames(5);
 		Assert.False(CameraUpdate.pause);
@@ -119,6 +126,16 @@ public class BattleTests : GameTest
 		Transform bar = Find("WinViewHeroBtn(Clone)").GetComponent<WinViewHeroBtnUpdate>().exp;
 		RunUntil(() => bar.localScale.x > 0.4f, 200);
 		RunUntil(() => WinViewUpdate.step >= 2, 400);
+		PlayerPrefs.SetInt("Fuwen9type", 5);
+		PlayerPrefs.SetFloat("Fuwen9value", 0.5f);
+		PlayerPrefs.SetInt("hero0fuwen1", 9);
+		Hire(1, true);
+		Fight(2);
+		RunUntil(() => { KillEnemies(); return Count("WinView(Clone)") == 1; }, 3000);
+		Assert.Equal(70, PlayerPrefs.GetInt("heroExp0"));
+		Frames(1);
+		RunUntil(() => WinViewUpdate.step >= 1, 400);
+		Assert.All(Engine.FindAll("WinViewHeroBtn(Clone)"), b => Assert.False(Field<bool>(b.GetComponent<WinViewHeroBtnUpdate>(), "isRun")));
 	}
 
 	[Fact]

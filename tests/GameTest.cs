@@ -53,6 +53,12 @@ public abstract class GameTest : IDisposable
 	{
 		o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(o, value);
 	}
+	// A drag from the object that ends where nothing is hit.
+	protected static void DragOff(string path)
+	{
+		Engine.Frame(new[] { Program.TouchAt(Find(path).transform.position, TouchPhase.Began) });
+		Engine.Frame(new[] { Program.TouchAt(new Vector3(9, 9, 0), TouchPhase.Ended) });
+	}
 	protected static void RunUntil(Func<bool> done, int max)
 	{
 		for (int i = 0; i < max && !done(); i++) Engine.Frame();

@@ -160,6 +160,9 @@ public class RuleTests : GameTest
 		enemy.parryPro = 1.5f;
 		enemy.getHurt(90, null);
 		Assert.Equal(13.2f, enemy.hp, 3);
+		SetField(enemy, "hurtTime", 0);
+		enemy.getHurt(1e6f, null);
+		Assert.True(enemy.isDead);
 	}
 
 	[Fact]
@@ -228,6 +231,18 @@ public class RuleTests : GameTest
 		RunUntil(() => Count("Bomb(Clone)") == 0, 120);
 		Assert.Equal(1, Count("Boom(Clone)"));
 		Assert.Equal(94.15f, Field<float>(hero, "hp"), 3);
+	}
+
+	[Fact]
+	public void HealerTargetsTheWeakestLivingEnemy()
+	{
+		Arena();
+		EnemyUpdate healer = Spawn<EnemyUpdate>("Enemy", 1.5f);
+		healer.init(new Enemy(0, 1));
+		Frames(1);
+		enemy.getHurt(1e6f, hero.gameObject);
+		Frames(1);
+		Assert.Same(healer.gameObject, healer.TObj);
 	}
 
 	[Fact]

@@ -163,6 +163,9 @@ public class ViewTests : GameTest
 		Assert.Equal(first, PlayerPrefs.GetInt("bag2"));
 		Assert.NotEqual("Null", Sprite(equip));
 		Assert.NotEqual("Null", Sprite("FuwenView(Clone)/Bag2"));
+		DragOff("FuwenView(Clone)/Bag2");
+		Assert.NotEqual("Null", Sprite("FuwenView(Clone)/Bag2"));
+		Assert.Equal(0, Count("TouchIcon(Clone)"));
 		Run("tap FuwenHeroBtn(Clone)#2");
 		Assert.Equal(second.sort, FuwenManager.getInstance().getCurrHeroSort());
 		Assert.Equal("Null", Sprite(equip));
@@ -199,5 +202,8 @@ public class ViewTests : GameTest
 		Run("drag ShopView(Clone)/Shop3 -> ShopView(Clone)/Bag3");
 		Assert.Equal("YOU NEED MORE MONEY!", LastMsg());
 		Assert.Equal(0, PlayerPrefs.GetInt("bag3"));
+		DragOff("ShopView(Clone)/Shop3");
+		Assert.NotEqual("Null", Sprite("ShopView(Clone)/Shop3"));
+		Assert.Equal(0, Count("TouchIcon(Clone)"));
 	}
 }
